@@ -1,6 +1,6 @@
 using System;
-using TorneDex;
-using LorveVik;
+using MSUtilities;
+using MSCommonClasses;
 
 namespace JALVIVEX
 {

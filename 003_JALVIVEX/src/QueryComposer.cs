@@ -159,7 +159,7 @@ namespace JALVIVEX
         /// Each call replaces the earlier ordering. Null or empty input clears it; ["A","B"] gives
         /// " order by A,B".
         /// </summary>
-        public void AddOrderBy(string[] fields)
+        public void AddOrderBy(params string[] fields)
         {
             _orderByClause = "";
             if (fields != null && fields.Count() > 0)
