@@ -545,11 +545,6 @@ namespace JALVIVEX
             {
                 throw ex;
             }
-            finally
-            {
-                cmd.Dispose();
-                cmd = null;
-            }
             return null;
         }
         //****************************************************************
