@@ -34,3 +34,4 @@ GRANT ALL ON calciowinner_test.* TO 'calcio'@'localhost';
 SQL
 mysql calciowinner < db/schema.sql
 mysql calciowinner_test < db/schema.sql
+mysql calciowinner < db/data.sql

@@ -187,7 +187,7 @@ namespace CalcioWinner
             {
                 Statiche.dlMgr.CaricaCampionato(camp);
 
-                PatrimonioGeneticoCampionato patrimonioGeneticoCampionato = calcioGenetica.CalcolaPatrimonioGeneticoCampionato(camp);
+                PatrimonioGeneticoCampionato patrimonioGeneticoCampionato = calcioGenetica.CalcolaPatrimonioGeneticoCampionato(camp, -1);
 
                 foreach (String chiave in patrimonioGeneticoCampionato.Campionamento.Keys)
                 {
@@ -366,7 +366,7 @@ namespace CalcioWinner
                 else
                     risultato = pronostico.Doppia;
 
-                int e = dataGridViewTop4.Rows.Add(new[] { _campionatoSelezionato.GetSquadra(incontro.IdSquadraCasa).Nome + " - " + _campionatoSelezionato.GetSquadra(incontro.IdSquadraOspite).Nome, risultato, "-" });
+                int e = dataGridViewTop4.Rows.Add(new[] { _campionatoSelezionato.GetSquadra(incontro.IdSquadraCasa).Nome + " - " + _campionatoSelezionato.GetSquadra(incontro.IdSquadraOspite).Nome, risultato });
                 dataGridViewTop4.Rows[e].Tag = incontro;
             }
             #endregion
