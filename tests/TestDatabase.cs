@@ -1,5 +1,3 @@
-using JALVIVEX;
-using MSCommonClasses;
 using Xunit;
 
 // The tests share one database: they run one at a time.
@@ -14,13 +12,5 @@ namespace Tests
     {
         public const string ConnectionString =
             "Driver={MariaDB Unicode};Server=localhost;Database=calciowinner_test;User=calcio;Password=calcio;";
-
-        /// <summary>
-        /// Runs a statement of the test's own set-up.
-        /// </summary>
-        public static void Execute(ObjectManager manager, string sql)
-        {
-            manager.LoadFromSqlFlat(sql).Close();
-        }
     }
 }
