@@ -5,10 +5,24 @@ using System.Linq;
 using CalcioWinner_DL;
 using JALVIVEX;
 using MSCommonClasses;
+using MSUtilities;
 using Xunit;
 
 namespace Tests
 {
+    /// <summary>
+    /// A data class whose key property is not named as its column.
+    /// </summary>
+    [DbClass("Squadra")]
+    public class SquadraConChiave
+    {
+        [DbProperty("ID", IsPrimaryKey = true, ToWrite = false)]
+        public int Chiave { get; set; }
+
+        [DbProperty("Nome")]
+        public string Nome { get; set; }
+    }
+
     public class JalvivexTests : IDisposable
     {
         private readonly ObjectManager _manager;
@@ -44,6 +58,9 @@ namespace Tests
             _manager.InsertOrUpdate(el);
             Assert.True(el.ID > 0);
 
+            // Closed and opened again, the manager works on a new connection.
+            _manager.CloseConnection();
+            _manager.OpenConnection();
             el.Descrizione = "Seconda";
             _manager.InsertOrUpdate(el);
 
@@ -84,6 +101,15 @@ namespace Tests
             qry = new QueryComposer();
             qry.Add(ORMCriteriLogici.AND, ORMTipoOperatore.LIKE, "Descrizione", "%lta");
             Assert.Equal(new[] { "Delta" }, Descrizioni(qry));
+
+            // A range on one column, the first of its rows only.
+            qry = new QueryComposer();
+            qry.Add(ORMCriteriLogici.AND, ORMTipoOperatore.MOREEQUAL, "CodiceCatalogo", 1);
+            qry.Add(ORMCriteriLogici.AND, ORMTipoOperatore.LESSEQUAL, "CodiceCatalogo", 1);
+            qry.AddOrderBy("Descrizione");
+            qry.TopRecords = 1;
+            Assert.Equal(new[] { "Alfa" }, Descrizioni(qry));
+            Assert.NotEqual(qry.Items[0].SqlDescr(true).Split('@')[1], qry.Items[1].SqlDescr(true).Split('@')[1]);
 
             qry = new QueryComposer();
             qry.OnlyCount = true;
@@ -134,9 +160,12 @@ namespace Tests
         {
             ElementoCatalogo a = Nuovo(1, "A", 0);
             ElementoCatalogo b = Nuovo(1, "B", 0);
-            Nuovo(2, "C", 0);
+            ElementoCatalogo c = Nuovo(2, "C", 0);
             Nuovo(2, "D", 7);
 
+            // The where value of an update does not steer a later delete.
+            _manager.WhereClauseValue = c.ID;
+            _manager.InsertOrUpdate(c);
             _manager.Delete(a);
             _manager.DeleteFromId(typeof(ElementoCatalogo), b.ID);
             QueryComposer qry = new QueryComposer();
@@ -146,6 +175,19 @@ namespace Tests
 
             _manager.Erase(new ElementoCatalogo());
             Assert.Empty(_manager.LoadFromAll(typeof(ElementoCatalogo)));
+
+            _manager.Erase(new Squadra());
+            SquadraConChiave squadra = new SquadraConChiave { Nome = "Roma" };
+            _manager.Insert(squadra);
+            _manager.Delete(squadra);
+            Assert.Empty(_manager.LoadFromAll(typeof(Squadra)));
+        }
+
+        [Fact]
+        public void EveryNazioneReadsBackFromItsOwnCode()
+        {
+            foreach (Nazione nazione in Enum.GetValues(typeof(Nazione)))
+                Assert.Equal(nazione, EnumUtils.GetEnumValueFromDB(typeof(Nazione), EnumUtils.GetDBValueValue(nazione)));
         }
 
         [Fact]

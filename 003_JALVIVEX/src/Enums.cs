@@ -44,7 +44,7 @@ namespace JALVIVEX
         [Description("Giappone"), ShortDescription("Giappone"), DBValue("9"), Visible(true)]
         Giappone,
 
-        [Description("Italia"), ShortDescription("Italia"), DBValue("3"), Visible(true)]
+        [Description("Italia"), ShortDescription("Italia"), DBValue("22"), Visible(true)]
         Italia,
 
         [Description("Messico"), ShortDescription("Messico"), DBValue("10"), Visible(true)]

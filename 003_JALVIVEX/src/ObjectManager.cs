@@ -84,6 +84,9 @@ namespace JALVIVEX
         /// </summary>
         public void OpenConnection()
         {
+            // After CloseConnection there is no connection: GetCommand creates a new one.
+            if (this._connection == null)
+                this.GetCommand().Dispose();
             if (this._connection != null)
             {
                 if (this._connection.State != ConnectionState.Open)
@@ -108,6 +111,7 @@ namespace JALVIVEX
                     }
                 }
                 this._connection.Dispose();
+                this._connection = null;
             }
         }
         /// <summary>
@@ -290,7 +294,8 @@ namespace JALVIVEX
             }
             finally
             {
-                this._reader.Close();
+                if (this._reader != null)
+                    this._reader.Close();
                 cmd.Dispose();
                 cmd = null;
             }
@@ -337,7 +342,8 @@ namespace JALVIVEX
             }
             finally
             {
-                this._reader.Close();
+                if (this._reader != null)
+                    this._reader.Close();
                 cmd.Dispose();
                 cmd = null;
             }
@@ -475,7 +481,8 @@ namespace JALVIVEX
             }
             finally
             {
-                this._reader.Close();
+                if (this._reader != null)
+                    this._reader.Close();
                 cmd.Dispose();
                 cmd = null;
             }
@@ -754,7 +761,7 @@ namespace JALVIVEX
             string qry = "";
             Type objType = Object.GetType();
             KeyInfo ki = ORMCache.GetTableKeyInfo(objType);
-            PropertyInfo piKey = objType.GetProperty(ki.KeyFieldName);
+            PropertyInfo piKey = objType.GetProperty(ki.KeyPropertyName);
             string tableName = ORMCache.GetTableName(Object.GetType());
             qry = "DELETE FROM " + tableName;
             if (Object != null)
@@ -1143,7 +1150,7 @@ namespace JALVIVEX
                                 //Parametrizzazione
                                 DbParameter param = (DbParameter)command.CreateParameter();
                                 param.ParameterName = fieldName;
-                                param.Value = "";
+                                param.Value = mProp.PropertyType == typeof(Image) ? (object)"" : DBNull.Value;
                                 param.Direction = ParameterDirection.Input;
                                 command.Parameters.Add(param);
                                 fieldValues += " ? ,";
@@ -1167,7 +1174,7 @@ namespace JALVIVEX
            
             Type objType = Object.GetType();
             KeyInfo ki = ORMCache.GetTableKeyInfo(objType);
-            PropertyInfo piKey = objType.GetProperty(ki.KeyFieldName);
+            PropertyInfo piKey = objType.GetProperty(ki.KeyPropertyName);
             string tableName = ORMCache.GetTableName(Object.GetType());
             qry = "DELETE FROM " + tableName;
             if (Object != null)
@@ -1579,7 +1586,7 @@ namespace JALVIVEX
             string qry = "";
             Type objType = Object.GetType();
             KeyInfo ki = ORMCache.GetTableKeyInfo(objType);
-            PropertyInfo piKey = objType.GetProperty(ki.KeyFieldName);
+            PropertyInfo piKey = objType.GetProperty(ki.KeyPropertyName);
             string tableName = ORMCache.GetTableName(Object.GetType());
             qry = "DELETE FROM " + tableName;
             if (Object != null)
@@ -1587,10 +1594,7 @@ namespace JALVIVEX
                 qry += " WHERE " + ki.KeyFieldName + "= ? ";
                 DbParameter param = (DbParameter)command.CreateParameter();
                 param.ParameterName = ki.KeyFieldName;
-                if (this._whereClauseValue == null || this._whereClauseValue.ToString().Length == 0)
-                    param.Value = this.GetValueForProperty(piKey.GetValue(Object, null), piKey, null);
-                else
-                    param.Value = this._whereClauseValue;
+                param.Value = this.GetValueForProperty(piKey.GetValue(Object, null), piKey, null);
                 param.Direction = ParameterDirection.Input;
                 command.Parameters.Add(param);
             }
@@ -1773,8 +1777,9 @@ namespace JALVIVEX
             qry = "select * FROM " + tableName;
             if (Composer != null)
             {
+                // MySQL has no TOP: TopRecords becomes a LIMIT after the ordering.
                 if (Composer.TopRecords > 0)
-                    qry = "select top " + Composer.TopRecords.ToString() + " * FROM ";
+                    qry = "select * FROM ";
                 else if (Composer.OnlyCount)
                     qry = "select count(*) FROM ";
                 else
@@ -1836,6 +1841,15 @@ namespace JALVIVEX
                     }
                 }
                 qry += Composer.OrderByClause;
+                if (Composer.TopRecords > 0)
+                {
+                    qry += " LIMIT ?";
+                    DbParameter paramTop = (DbParameter)command.CreateParameter();
+                    paramTop.ParameterName = "TopRecords";
+                    paramTop.Value = Composer.TopRecords;
+                    paramTop.Direction = ParameterDirection.Input;
+                    command.Parameters.Add(paramTop);
+                }
             }
             command.CommandText = qry;
         }
@@ -1955,10 +1969,12 @@ namespace JALVIVEX
                     {
                         try
                         {
-                            Bitmap immagine = new Bitmap(Value as Image);
-                            MemoryStream ms = new System.IO.MemoryStream();
-                            immagine.Save(ms, ImageFormat.Jpeg);
-                            retObj = ms.ToArray();
+                            using (Bitmap immagine = new Bitmap(Value as Image))
+                            {
+                                MemoryStream ms = new System.IO.MemoryStream();
+                                immagine.Save(ms, ImageFormat.Jpeg);
+                                retObj = ms.ToArray();
+                            }
                         }
                         catch
                         {

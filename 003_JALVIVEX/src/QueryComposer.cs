@@ -14,6 +14,8 @@ namespace JALVIVEX
         internal ORMTipoOperatore Operatore;       
         internal string fieldName;
         internal object fieldValue;
+        // Numbers the criterion within its composer, so each one names its own parameter.
+        internal int id;
 
         public string OperatoreSql
         {
@@ -91,7 +93,7 @@ namespace JALVIVEX
             string result = "";
 
             if (!IsFirst) result += this.CriterioLogicoSql;
-            result += " " + this.fieldName + " " + this.OperatoreSql + " @" + this.fieldName;
+            result += " " + this.fieldName + " " + this.OperatoreSql + " @" + this.fieldName + "_" + this.id;
 
             return result;
         }
@@ -148,6 +150,7 @@ namespace JALVIVEX
             item.fieldName = FieldName;
             item.fieldValue = FieldValue;
             item.Operatore = Operatore;
+            item.id = _criteria.Count + 1;
 
             _criteria.Add(item);
 
