@@ -64,25 +64,34 @@ namespace Tests
             List<string[]> giornata = Righe("dataGridViewGiornata");
             Assert.Equal(new[] { "Milan - Inter", "Roma - Lazio" }, giornata.Select(r => r[0]));
             Assert.Equal(new[] { "X", "1" }, giornata.Select(r => r[1]));
+            // 2019/2020 draws only on the other season: round 1 of 2020/2021, pattern BBBB, ended X and 2: 0/50/50.
+            Assert.Equal(new[] { "X", "X" }, giornata.Select(r => r[2]));
+            Assert.Equal("1", Campo<Label>("labelRisInd").Text);
+            List<string[]> top4 = Righe("dataGridViewTop4");
+            Assert.Equal(new[] { "Milan - Inter", "Roma - Lazio" }, top4.Select(r => r[0]).OrderBy(s => s));
+            Assert.Equal(new[] { "X", "X2" }, top4.Select(r => r[1]));
 
-            // Round 2 of 2019/2020 has two matches of pattern BBAA, whose pooled sample is 2 and X: 0/50/50.
+            // Round 2's pattern BBAA is seen only in 2019/2020 itself, so it is not forecast.
             Campo<NumericUpDown>("numericUpDownGiornata").Value = 2;
             giornata = Righe("dataGridViewGiornata");
             Assert.Equal(new[] { "Inter - Roma", "Lazio - Milan" }, giornata.Select(r => r[0]));
             Assert.Equal(new[] { "X", "2" }, giornata.Select(r => r[1]));
-            Assert.Equal(new[] { "X", "X" }, giornata.Select(r => r[2]));
-            Assert.Equal("1", Campo<Label>("labelRisInd").Text);
-            List<string[]> top4 = Righe("dataGridViewTop4");
-            Assert.Equal(new[] { "Inter - Roma", "Lazio - Milan" }, top4.Select(r => r[0]).OrderBy(s => s));
-            Assert.Equal(new[] { "X", "X2" }, top4.Select(r => r[1]));
+            Assert.Equal(new[] { "-", "-" }, giornata.Select(r => r[2]));
+            Assert.Equal("0", Campo<Label>("labelRisInd").Text);
 
-            Campo<NumericUpDown>("numericUpDownTriple").Value = 1;
-            Campo<NumericUpDown>("numericUpDownDoppie").Value = 1;
-            Assert.Equal(new[] { "1X2", "X2" }, Righe("dataGridViewGiornata").Select(r => r[2]).OrderBy(s => s));
-            Assert.Equal("2", Campo<Label>("labelRisInd").Text);
-
-            // The round of 2020/2021 still to play shows no signs but is forecast.
+            // 2020/2021 draws on 2019/2020, whose round 1 ended 1 and X: 50/50/0.
             stagioni.SelectedIndex = 1;
+            giornata = Righe("dataGridViewGiornata");
+            Assert.Equal(new[] { "2", "X" }, giornata.Select(r => r[1]));
+            Assert.Equal(new[] { "1", "1" }, giornata.Select(r => r[2]));
+            Assert.Equal("0", Campo<Label>("labelRisInd").Text);
+            Campo<NumericUpDown>("numericUpDownDoppie").Value = 2;
+            Assert.Equal(new[] { "1X", "1X" }, Righe("dataGridViewGiornata").Select(r => r[2]));
+            Assert.Equal("1", Campo<Label>("labelRisInd").Text);
+
+            // The round still to play shows no signs but is forecast.
+            Campo<NumericUpDown>("numericUpDownDoppie").Value = 1;
+            Campo<NumericUpDown>("numericUpDownTriple").Value = 1;
             Campo<NumericUpDown>("numericUpDownGiornata").Value = 2;
             giornata = Righe("dataGridViewGiornata");
             Assert.Equal(new[] { "Milan - Lazio", "Roma - Inter" }, giornata.Select(r => r[0]));

@@ -151,8 +151,8 @@ namespace CalcioWinner
 
         /// <summary>
         /// Rebuilds the forecast column and the top four for the shown matchday. Reruns on every
-        /// change of league, season, matchday, doubles or triples, and reloads every season of the
-        /// league each time.
+        /// change of league, season, matchday, doubles or triples, and reloads every other season of
+        /// the league each time.
         /// </summary>
         private void CalcolaPronostico()
         {
@@ -179,12 +179,15 @@ namespace CalcioWinner
             //calcolo patrimonio genetico campionato medio
             Dictionary<string, DatoCampionamento> campionamentoMedio = new Dictionary<string, DatoCampionamento>();
 
-            // Samples are pooled across every season of the chosen league. Lists from the same key
-            // are concatenated, not averaged.
+            // Samples are pooled across every other season of the chosen league, so the selected
+            // season's own results never feed its forecasts. Lists from the same key are
+            // concatenated, not averaged.
             List<object> campionati = Statiche.dlMgr.CaricaCampionatiLega((Lega)((StringValuePair)comboBoxLega.SelectedItem).Value);
 
             foreach (Campionato camp in campionati)
             {
+                if (camp.ID == _campionatoSelezionato.ID)
+                    continue;
                 Statiche.dlMgr.CaricaCampionato(camp);
 
                 PatrimonioGeneticoCampionato patrimonioGeneticoCampionato = calcioGenetica.CalcolaPatrimonioGeneticoCampionato(camp, -1);
@@ -219,7 +222,7 @@ namespace CalcioWinner
                 IncontroCampionato incontro = (IncontroCampionato)row.Tag;
 
                 CromosomaIncontro cromosoma = calcioGenetica.CalcolaCromosomaIncontro(_campionatoSelezionato, incontro);
-                // A match with no pattern, or with a pattern never seen in past seasons, gets no
+                // A match with no pattern, or with a pattern never seen in the other seasons, gets no
                 // forecast and keeps "-" in the forecast column.
                 if (cromosoma != null)
                 {
@@ -332,8 +335,9 @@ namespace CalcioWinner
             foreach (DataGridViewRow row in dataGridViewGiornata.Rows)
             {
                 // A row counts as a hit when the pick text contains the actual sign, so a triple
-                // always hits and a double "1X" hits on "1" or "X".
-                if (row.Cells[2].Value.ToString().Contains(row.Cells[1].Value.ToString()))
+                // always hits and a double "1X" hits on "1" or "X". A match with no sign ("-") has
+                // no result to hit.
+                if (row.Cells[1].Value.ToString() != "-" && row.Cells[2].Value.ToString().Contains(row.Cells[1].Value.ToString()))
                     risInd++;
             }
             labelRisInd.Text = risInd.ToString();
