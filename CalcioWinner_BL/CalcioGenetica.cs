@@ -33,38 +33,38 @@ namespace CalcioWinner_BL
             // falls back to "BB" + "BB".
             if (MyStatisticaSquadraCasa != null && MyStatisticaSquadraOspite != null)
             {
-                int PercentualeVinteCasa;
-                int PercentualePerseOspite;
+                int PercentualeCasa;
+                int PercentualeOspite;
 
                 // A team with no home games gets a neutral 50 here, but 0 for the loss share
                 // below. Integer division truncates, e.g. 2 wins in 3 home games gives 66.
                 if (MyStatisticaSquadraCasa.GiocateCasa == 0)
-                    PercentualeVinteCasa = 50;
+                    PercentualeCasa = 50;
                 else
-                    PercentualeVinteCasa = MyStatisticaSquadraCasa.VinteCasa * 100 / MyStatisticaSquadraCasa.GiocateCasa;
+                    PercentualeCasa = MyStatisticaSquadraCasa.VinteCasa * 100 / MyStatisticaSquadraCasa.GiocateCasa;
 
                 if (MyStatisticaSquadraOspite.GiocateFuori == 0)
-                    PercentualePerseOspite = 50;
+                    PercentualeOspite = 50;
                 else
-                    PercentualePerseOspite = MyStatisticaSquadraOspite.PerseFuori * 100 / MyStatisticaSquadraOspite.GiocateFuori;
+                    PercentualeOspite = MyStatisticaSquadraOspite.PerseFuori * 100 / MyStatisticaSquadraOspite.GiocateFuori;
 
                 // First gene pairs the home win share with the away team's away loss share, both
                 // pointing to a home win.
-                MyCromosomaIncontro.VinteCasa_PerseFuori = new GeneIncontro(PercentualeVinteCasa, PercentualePerseOspite);
+                MyCromosomaIncontro.VinteCasa_PerseFuori = new GeneIncontro(PercentualeCasa, PercentualeOspite);
 
                 if (MyStatisticaSquadraCasa.GiocateCasa == 0)
-                    PercentualeVinteCasa = 0;
+                    PercentualeCasa = 0;
                 else
-                    PercentualeVinteCasa = MyStatisticaSquadraCasa.PerseCasa * 100 / MyStatisticaSquadraCasa.GiocateCasa;
+                    PercentualeCasa = MyStatisticaSquadraCasa.PerseCasa * 100 / MyStatisticaSquadraCasa.GiocateCasa;
 
                 if (MyStatisticaSquadraOspite.GiocateFuori == 0)
-                    PercentualePerseOspite = 0;
+                    PercentualeOspite = 0;
                 else
-                    PercentualePerseOspite = MyStatisticaSquadraOspite.VinteFuori * 100 / MyStatisticaSquadraOspite.GiocateFuori;
+                    PercentualeOspite = MyStatisticaSquadraOspite.VinteFuori * 100 / MyStatisticaSquadraOspite.GiocateFuori;
 
                 // Second gene pairs the home loss share with the away team's away win share, both
                 // pointing to an away win.
-                MyCromosomaIncontro.PerseCasa_VinteFuori = new GeneIncontro(PercentualeVinteCasa, PercentualePerseOspite);
+                MyCromosomaIncontro.PerseCasa_VinteFuori = new GeneIncontro(PercentualeCasa, PercentualeOspite);
             }
             else
             {
