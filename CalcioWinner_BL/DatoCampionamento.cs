@@ -49,10 +49,10 @@ namespace CalcioWinner_BL
                 }
             }
 
-            Int32 Prob1 = Convert.ToInt16((decimal)Freq1 / (decimal)_dati.Count * 100);
+            Int32 Prob1 = Convert.ToInt16((decimal)Freq1 / _dati.Count * 100);
             Ret.Prob1 = Prob1;
 
-            Int32 ProbX = Convert.ToInt16((decimal)FreqX / (decimal)_dati.Count * 100);
+            Int32 ProbX = Convert.ToInt16((decimal)FreqX / _dati.Count * 100);
             Ret.ProbX = ProbX;
 
             // Away share is the remainder so the three always sum to 100, e.g. 1/3 each rounds to

@@ -35,8 +35,7 @@ namespace CalcioWinner_BL
         {
             get
             {
-                int diffMax = Math.Abs(_prob1 - _probX) + Math.Abs(_probX - _prob2) + Math.Abs(_prob1 - _prob2);
-                return diffMax;
+                return Math.Abs(_prob1 - _probX) + Math.Abs(_probX - _prob2) + Math.Abs(_prob1 - _prob2);
             }
         }
 
@@ -47,7 +46,6 @@ namespace CalcioWinner_BL
         {
             get
             {
-                int Ret;
                 List<int> Prob = new List<int>();
 
                 Prob.Add(_prob1);
@@ -58,9 +56,7 @@ namespace CalcioWinner_BL
                     delegate(int a, int b) { return b.CompareTo(a); }
                 );
 
-                Ret = Prob[0];
-
-                return Ret;
+                return Prob[0];
             }
         }
 
@@ -72,7 +68,6 @@ namespace CalcioWinner_BL
         {
             get
             {
-                int Ret;
                 List<int> Prob = new List<int>();
 
                 Prob.Add(_prob1);
@@ -83,9 +78,7 @@ namespace CalcioWinner_BL
                     delegate(int a, int b) { return b.CompareTo(a); }
                 );
 
-                Ret = Math.Abs(Prob[0] - Prob[1]);
-
-                return Ret;
+                return Math.Abs(Prob[0] - Prob[1]);
             }
         }
 
