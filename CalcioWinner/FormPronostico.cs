@@ -88,7 +88,7 @@ namespace CalcioWinner
 
             foreach (var campionato in _campionatiPerLega)
             {
-                comboBoxStagioni.Items.Add((Campionato)campionato);
+                comboBoxStagioni.Items.Add(campionato);
             }
             // Selecting the first season fires comboBoxStagioni_SelectedIndexChanged, which loads
             // it and recalculates.
@@ -237,10 +237,6 @@ namespace CalcioWinner
                 }
             }
 
-            List<IncontroCampionato> temp = new List<IncontroCampionato>();
-            foreach (DataGridViewRow row in dataGridViewGiornata.Rows)
-                temp.Add((IncontroCampionato)row.Tag);
-
             //calcolo 1x2
             List<KeyValuePair<IncontroCampionato, Pronostico>> tripla = mapPron.ToList();
 
@@ -268,7 +264,6 @@ namespace CalcioWinner
                     {
                         row.Cells[2].Value = "1X2";
                         pronostici.Add(incontro, pronostico);
-                        temp.Remove(incontro);
                         // Removing the match here keeps it out of the doubles list and the fixed
                         // picks that follow.
                         mapPron.Remove(incontro);
@@ -301,7 +296,6 @@ namespace CalcioWinner
                     {
                         row.Cells[2].Value = pronostico.Doppia;
                         pronostici.Add(incontro, pronostico);
-                        temp.Remove(incontro);
                         mapPron.Remove(incontro);
                     }
 
