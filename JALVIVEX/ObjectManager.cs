@@ -409,9 +409,7 @@ namespace JALVIVEX
         /// <returns></returns>
         public int CountFromComposer(QueryComposer Composer, Type ObjectType)
         {
-            int occorrenze = 0;
             string count = "";
-            PropertyInfo[] propInfos = ObjectType.GetProperties(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public);
             IDbCommand cmd = this.GetCommand();
             switch (this._databaseType)
             {
@@ -456,9 +454,7 @@ namespace JALVIVEX
         public List<object> LoadFromSql(string sql, Type ObjectType)
         {
             List<object> items = new List<object>();
-            string count = "";
             PropertyInfo[] propInfos = ObjectType.GetProperties(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public);
-            string tableName = ORMCache.GetTableName(ObjectType);
             IDbCommand cmd = this.GetCommand();
             cmd.CommandText = sql;
            
@@ -491,8 +487,6 @@ namespace JALVIVEX
 
         public IDataReader LoadFromSqlFlat(string sql)
         {
-            List<object> items = new List<object>();
-            string count = "";
             IDbCommand cmd = this.GetCommand();
             cmd.CommandText = sql;
             try
@@ -653,8 +647,6 @@ namespace JALVIVEX
         /// <param name="ObjectType">Tipo dell'oggetto su cui eseguire la ricerca</param>
         public void DeleteFromComposer(QueryComposer Composer, Type ObjectType)
         {
-            List<object> items = new List<object>();
-            PropertyInfo[] propInfos = ObjectType.GetProperties(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public);
             IDbCommand cmd = this.GetCommand();
             switch (this._databaseType)
             {
@@ -677,7 +669,6 @@ namespace JALVIVEX
             }
             catch (Exception ex)
             {
-                items = null;
                 throw ex;
             }
             finally
@@ -2149,7 +2140,6 @@ namespace JALVIVEX
             
             List<object> ItemTabella = null;
             Dictionary<int, ElementoCatalogo> Tabella = new Dictionary<int, ElementoCatalogo>();
-            ElementoCatalogo item = null;
             QueryComposer qry = new QueryComposer();
             qry.AddOrderBy("Descrizione");
             if (CodiceCatalogo > 0)
